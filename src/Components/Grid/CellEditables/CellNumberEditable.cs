@@ -1,0 +1,36 @@
+using BlazorBootstrap;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.AspNetCore.Components.Rendering;
+using Evlalix.Model.Enums;
+
+namespace Evlalix.Web.Client.Components.Grid.CellEditables
+{
+    /// <summary>
+    /// Editor for whole-number cells, held as long.
+    /// </summary>
+    public class CellNumberEditable : CellEditableBase<long>
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        {
+            // No Type is passed, so the frame caption stays Unspecified and shows no error text.
+            __builder.OpenComponent<CellContainer<long>>(0);
+            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<long>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>((object) this, this.ValueChanged)));
+            __builder.AddComponentParameter(2, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long>(this.Value));
+            __builder.AddComponentParameter(3, "IsValid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.IsValid));
+            __builder.AddComponentParameter(4, "Control", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Culture));
+            __builder.AddAttribute(5, "ChildContent", (RenderFragment) (__builder2 =>
+            {
+                __builder2.OpenComponent<NumberInput<long>>(6);
+                __builder2.AddComponentParameter(7, "class", "form-control");
+                __builder2.AddComponentParameter(8, "Value", this.Value);
+                // Typed numbers update Value here and are sent to the parent only when Apply is
+                // pressed.
+                __builder2.AddComponentParameter(9, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<long>((object) this, __value => this.Value = __value, this.Value)));
+                __builder2.AddComponentParameter(10, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<long>>) (() => this.Value));
+                __builder2.CloseComponent();
+            }));
+            __builder.CloseComponent();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Evlalix.Interfaces;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Evlalix.Web.Client.Components.Bases;
+using Evlalix.Web.Client.Components.Error.Session;
+
+namespace Evlalix.Web.Client.Pages.Error
+{
+    /// <summary>
+    /// Only signed-in users reach this notice.
+    /// </summary>
+    [Authorize()]
+    [Route("/session-expired")]
+    public class ExpiredSession : Base
+    {
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        {
+            // Sequence 0 is fixed, since this is the only frame the page emits.
+            builder.OpenComponent<ErrorSessionExpired>(0);
+            builder.CloseComponent();
+        }
+    }
+}
