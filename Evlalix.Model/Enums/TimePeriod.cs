@@ -1,0 +1,10 @@
+namespace Evlalix.Model.Enums
+{
+    public enum TimePeriod
+    {
+        Day,
+        Week,
+        Month,
+        Year
+    }
+}
