@@ -7,9 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Evlalix.Model.Entities;
 using Evlalix.Model.Interfaces;
-using Evlalix.Web.Client.Components.Grid.Interfaces;
 
 namespace Evlalix.Web.Client.Components.Cells
 {

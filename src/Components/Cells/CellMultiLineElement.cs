@@ -8,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Evlalix.Model.Entities;
 using Evlalix.Model.Interfaces;
 
 namespace Evlalix.Web.Client.Components.Cells

@@ -29,6 +29,8 @@ namespace Evlalix.Web.Client.Components.Work {
 
         protected override void OnInitialized() {
             base.OnInitialized();
+            // The editor opens on the current name.
+            cellValue.ValueAsString = Table.Name;
         }
 
         private void ShowMessage(ToastType toastType, string message)
