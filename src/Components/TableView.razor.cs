@@ -39,7 +39,10 @@ public partial class TableView : ComponentBase
 
     private readonly HashSet<RowExcel> selected = new HashSet<RowExcel>();
 
-    private readonly IDictionary<int, string> newNames = new Dictionary<int, string>();
+    /// <summary>
+    /// Column names as typed in the headers, until they are saved.
+    /// </summary>
+    private readonly Dictionary<int, string> newNames = new Dictionary<int, string>();
 
     /// <summary>
     /// One view per row, kept between renders so that an editor and the pending-change
