@@ -110,7 +110,7 @@ public partial class TableView : ComponentBase
     /// <summary>
     /// The rows that pass every filter, in the chosen order.
     /// </summary>
-    public IList<RowExcel> VisibleRows()
+    private IList<RowExcel> VisibleRows()
     {
         CultureInfo culture = Culture();
         List<RowExcel> rows = Table.Rows.Where(row => filters.Values.All(filter => Passes(filter, row.Values[filter.Index], culture))).ToList();
