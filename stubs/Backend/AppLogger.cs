@@ -12,7 +12,7 @@ namespace Evlalix.Backend
         public Task<UserException> Error(Exception exception)
         {
             string ticket = "T-" + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
-            Console.Error.WriteLine(ticket + ": " + exception);
+            Console.WriteLine(ticket + ": " + exception);
             return Task.FromResult(new UserException(ticket, exception));
         }
     }
