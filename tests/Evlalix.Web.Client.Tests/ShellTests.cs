@@ -21,11 +21,12 @@ public class ShellTests : AppTestContext
         app.FindAll("a.nav-link.dropdown-toggle")[0].Click();
         Assert.Empty(app.FindAll("a[href='design/upload'].nav-link"));
 
-        app.WaitForAssertion(() => Assert.Contains("es-ES", Session.User.Agent.Languages));
+        // The languages load after the first render, and no render follows that could be waited for.
+        Assert.True(SpinWait.SpinUntil(() => Session.User.Agent.Languages.Contains("fr-FR"), TimeSpan.FromSeconds(10)));
         Assert.Equal("TestBrowser/1.0", Session.User.Agent.UserAgent);
         Assert.Equal("Linux", Session.User.Agent.Platform);
-        Assert.Contains("fr-FR", Session.User.Agent.Languages);
-        Assert.StartsWith("es-", Session.User.CultureDefault);
+        Assert.Contains("es-ES", Session.User.Agent.Languages);
+        Assert.Equal("es-ES", Session.User.CultureDefault);
 
         app.Find("button.dropdown-toggle").Click();
         app.Find("a.dropdown-item").Click();

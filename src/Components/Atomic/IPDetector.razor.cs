@@ -52,11 +52,13 @@ public class IPDetector: ComponentBase
             _langueges.Add(clientInfo.Language);
         }
 
-        // Every culture matching the main language's prefix becomes the default in turn, so the
-        // last match wins.
+        // The browser's own language is the default once it is met in the list. Until then, each
+        // culture matching its prefix becomes the default in turn, so without an exact match the
+        // last one wins.
         foreach (var item in await FilterDataByLanguages(_langueges))
         {
-            session.User.CultureDefault = item.CultureCode;
+            if (session.User.CultureDefault != clientInfo.Language)
+                session.User.CultureDefault = item.CultureCode;
             session.User.Agent.Languages.Add(item.CultureCode);
         }
 
