@@ -36,6 +36,9 @@ public class ColumnsTests : AppTestContext
         Assert.Equal("#00ff00", table.GetUniqueValues("City").Single(e => e.Value == "Quito").Color);
         Assert.Equal("background-color:#00ff00;width:20px", app.Find("tbody td div[style]").GetAttribute("style"));
         Assert.Contains(table, ((ExcelFileRepository)Service<IExcelFileRepository>()).Tables);
+
+        Navigation.NavigateTo("work/tables/Sales");
+        app.WaitForAssertion(() => Assert.Equal("Quito", app.Find("div[style='background-color:#00ff00']").TextContent.Trim()));
     }
 
     [Fact]

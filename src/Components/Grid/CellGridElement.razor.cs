@@ -18,10 +18,13 @@ namespace Evlalix.Web.Client.Components.Grid
     public class CellGridElement : ComponentBase
     {
         /// <summary>
-        /// Renders a checkbox for boolean cells and the editable cell for every other type.
+        /// Renders a checkbox for boolean cells and the editable cell for every other type, inside
+        /// an element whose background is the value's colour.
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
+            builder.OpenElement(9, "div");
+            builder.AddAttribute(10, "style", BackColor);
             // Boolean cells show a checkbox only. They are never passed to the editable cell or
             // its cast warning.
             if (Type == ExcelCellType.Boolean)
@@ -30,6 +33,7 @@ namespace Evlalix.Web.Client.Components.Grid
                 builder.AddComponentParameter(1, "Value", CheckValue);
                 builder.AddComponentParameter(2, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => CheckValue = value));
                 builder.CloseComponent();
+                builder.CloseElement();
                 return;
             }
 
@@ -43,6 +47,7 @@ namespace Evlalix.Web.Client.Components.Grid
             // Writes straight into the shared CellExcel; ValueChanged is not raised here.
             builder.AddComponentParameter(8, "ValueChanged", EventCallback.Factory.Create<string>(this, value => Value.ValueAsString = value));
             builder.CloseComponent();
+            builder.CloseElement();
         }
 
         private bool isVisibleCaret { get; set; }
