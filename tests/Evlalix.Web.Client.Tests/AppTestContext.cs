@@ -36,6 +36,11 @@ public abstract class AppTestContext : BunitContext
     protected T Service<T>() => Services.GetRequiredService<T>();
 
     /// <summary>
+    /// Puts a failing service in place of the program's T.
+    /// </summary>
+    protected void Failing<T>() where T : class => Services.AddSingleton<T>(_ => (T)(object)new FailingServices());
+
+    /// <summary>
     /// Signs in a user who holds the given tables.
     /// </summary>
     protected User SignIn(params TableExcel[] tables)

@@ -32,6 +32,21 @@ public class ErrorBoundaryTests : AppTestContext
     }
 
     [Fact]
+    public void FailedLoggingStillShowsThePanelWithoutAnOldTicket()
+    {
+        Failing<IAppLogger>();
+        SignIn();
+        var app = Open("design/upload");
+        app.WaitForAssertion(() => app.Find("input[type=file]"));
+
+        app.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("not a workbook", "broken.xlsx"));
+
+        app.WaitForAssertion(() => Assert.Contains("Unexpected Error", app.Markup));
+        Assert.DoesNotContain("assigned a ticket", app.Markup);
+        Assert.Null(((AWSService)Service<IAWSService>()).Records.Single().Ticket);
+    }
+
+    [Fact]
     public void ExpiredTokenShowsTheSessionExpiredScreen()
     {
         var boundary = Render<CustomErrorBoundary>(ps => ps.AddChildContent<ThrowsTokenNull>());
@@ -41,12 +56,12 @@ public class ErrorBoundaryTests : AppTestContext
     }
 
     [Fact]
-    public void SessionExpiredPageShowsTheSameScreen()
+    public void SessionExpiredPageShowsTheSameScreenToASignedOutVisitor()
     {
-        SignIn();
         var app = Open("session-expired");
 
         Assert.Contains("Your session has expired", app.Markup);
+        Assert.Equal("http://localhost/session-expired", Navigation.Uri);
     }
 
     private class ThrowsTokenNull : ComponentBase

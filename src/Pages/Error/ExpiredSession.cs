@@ -7,11 +7,11 @@ using Evlalix.Web.Client.Components.Error.Session;
 namespace Evlalix.Web.Client.Pages.Error
 {
     /// <summary>
-    /// Only signed-in users reach this notice.
+    /// Open to visitors who are no longer signed in, since they are the ones it tells.
     /// </summary>
-    [Authorize()]
+    [AllowAnonymous]
     [Route("/session-expired")]
-    public class ExpiredSession : Base
+    public class ExpiredSession : ComponentBase
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {

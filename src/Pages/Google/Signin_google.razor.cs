@@ -12,7 +12,7 @@ using System.Web;
 
 namespace Evlalix.Web.Client.Pages.Google
 {
-    [Authorize()]
+    [AllowAnonymous]
     [Route("/signin-google")]
     public class Signin_google : ComponentBase
     {

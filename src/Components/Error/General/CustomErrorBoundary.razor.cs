@@ -76,12 +76,13 @@ public class CustomErrorBoundary : ErrorBoundaryBase
                 __builder.AddMarkupContent(18, "<p class=\"mt-3\">We apologize for any inconvenience this may cause and appreciate your patience.</p>");
                 __builder.CloseElement();
 
-                // Runs on every render while the error panel is shown, so each render adds one
-                // snackbar per collected exception.
+                // Each collected exception gets one snackbar; the list is emptied so that a later
+                // render of the panel does not add it again.
                 foreach (Exception e in receivedExceptions)
                 {
                     Snackbar.Add(e.Message, Severity.Error);
                 }
+                receivedExceptions.Clear();
             }
         }
     }
@@ -105,12 +106,13 @@ public class CustomErrorBoundary : ErrorBoundaryBase
             }
             catch (Exception ex)
             {
+                // No ticket for this error, so an earlier error's ticket is neither shown nor saved.
+                userException = null;
                 Console.WriteLine("Error when it tries to log the exception");
             }
-            // Kept so the error panel can list each message as a snackbar until the user presses
-            // Try Again.
+            // Kept until the error panel shows it as a snackbar.
             receivedExceptions.Add(exception);
-            await _aws!.SaveUserActivityExceptionData(exception, userException.Ticket);
+            await _aws!.SaveUserActivityExceptionData(exception, userException?.Ticket);
         }
     }
 
