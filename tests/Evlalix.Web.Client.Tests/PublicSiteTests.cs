@@ -22,21 +22,39 @@ public class PublicSiteTests : AppTestContext
         Assert.Empty(app.FindAll("div.sidebar"));
     }
 
-    [Fact]
-    public void ContactFormSendsThanksAndClears()
+    private static void SendContact(IRenderedComponent<App> app)
     {
-        var app = Open("");
-
         app.Find("#name").Change("Ana");
         app.Find("#email").Change("ana@example.org");
         app.Find("#phone").Change("555 1234");
         app.Find("#message").Change("Hello");
         app.Find("#contact form").Submit();
+    }
+
+    [Fact]
+    public void ContactFormSendsThanksAndClears()
+    {
+        var app = Open("");
+
+        SendContact(app);
 
         var sent = ((FeedbackService)Service<IFeedbackService>()).Contacts.Single();
         Assert.Equal(("Ana", "ana@example.org", "555 1234", "Hello"), (sent.Name, sent.Email, sent.Phone, sent.Message));
         Assert.Contains("Thank you for your feedback, Ana!", app.Find("#contact .alert-success").TextContent);
         Assert.Equal("", app.Find("#name").GetAttribute("value") ?? "");
+    }
+
+    [Fact]
+    public void UnsentContactFormKeepsItsTextAndGivesNoThanks()
+    {
+        Failing<IFeedbackService>();
+        var app = Open("");
+
+        SendContact(app);
+
+        Assert.Empty(app.FindAll("#contact .validation-errors"));
+        Assert.Empty(app.FindAll("#contact .alert-success"));
+        Assert.Equal("Ana", app.Find("#name").GetAttribute("value"));
     }
 
     [Fact]

@@ -201,6 +201,11 @@ namespace Evlalix.Web.Client.Layout.PublicSite.Components
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                // Not sent: no thanks, and the form keeps what was typed so it can be sent again.
+                submitSuccess = false;
+                submitError = true;
+                responseMessage = string.Empty;
+                return;
             }
 
 
