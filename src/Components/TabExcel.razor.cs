@@ -45,7 +45,7 @@ public partial class TabExcel: ComponentBase
 
     private void HandleClear()
     {
-        if (String.IsNullOrWhiteSpace(nameFilter))
+        if (!String.IsNullOrWhiteSpace(nameFilter))
         {
             nameFilter = string.Empty;
         }
@@ -88,10 +88,10 @@ public partial class TabExcel: ComponentBase
 
     private async Task saveTable(Model.Models.TableExcel table)
     {
-        // The table is registered with the user's manager before the async save, so if the save
-        // fails it still counts as existing and a later save only warns.
-        userServices.User.TablesManager.Add(table);
+        // The table is registered with the user's manager only once the save has stored it, so a
+        // failed save can be tried again.
         await excelService.SaveAsync(userServices.User, table);
+        userServices.User.TablesManager.Add(table);
         // Unique values are recalculated after saving, so auto-complete editors offer the stored
         // data.
         table.CalcularUniqueValues();

@@ -52,6 +52,20 @@ public class DesignTests : AppTestContext
     }
 
     [Fact]
+    public void TableWhoseSaveFailedIsNotHeld()
+    {
+        Failing<IExcelFileRepository>();
+        var user = SignIn();
+        var app = Open("design/upload");
+
+        app.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(TwoSheetWorkbook(), "book.xlsx"));
+        app.WaitForAssertion(() => app.FindAll("button").Single(b => b.TextContent == "Create Table").Click());
+
+        app.WaitForAssertion(() => Assert.Contains("Unexpected Error", app.Markup));
+        Assert.Equal(0, user.TablesManager.CountOfTables());
+    }
+
+    [Fact]
     public void TablesPageAddsAndDeletesAfterAsking()
     {
         var user = SignIn(Table("Sales", new[] { "A" }, new[] { "1" }));
@@ -88,6 +102,30 @@ public class DesignTests : AppTestContext
         app.FindAll(".page-link")[1].Click();
 
         Assert.Equal(2, app.FindAll("tbody tr").Count);
+    }
+
+    [Fact]
+    public void FailedSavesOfBothDialogsReachTheErrorPanel()
+    {
+        Failing<IExcelFileRepository>();
+        TableExcel table = Table("Sales", new[] { "City" }, new[] { "Lima" });
+        table.Columns.Add(new Column("Price", ExcelCellType.Currency));
+        table.Rows[0].Values.Add("$10.00");
+        SignIn(table);
+        var app = Open("design/columns");
+        app.Find("select").Change("Sales");
+
+        app.FindAll("tbody tr")[1].QuerySelectorAll("button").Single(b => b.TextContent == "Currency").Click();
+        app.WaitForAssertion(() => Assert.NotEmpty(app.FindAll(".modal option[value='de-DE']")));
+        app.Find(".modal select").Change("de-DE");
+        app.FindAll(".modal button").Single(b => b.TextContent == "Save").Click();
+        app.WaitForAssertion(() => Assert.Contains("Unexpected Error", app.Markup));
+
+        app.Find("button.btn-danger").Click();
+        app.WaitForAssertion(() => app.Find("select").Change("Sales"));
+        app.FindAll("tbody tr")[0].QuerySelector("button").Click();
+        app.FindAll(".modal button").Single(b => b.TextContent == "Save changes").Click();
+        app.WaitForAssertion(() => Assert.Contains("Unexpected Error", app.Markup));
     }
 
     [Fact]

@@ -79,7 +79,7 @@ public class EditColorSettingDialog : ComponentBase
         builder.AddMarkupContent(24, "\r\n    ");
         builder.OpenComponent<BlazorBootstrap.Button>(25);
         builder.AddComponentParameter(26, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(SaveItem)));
+        builder.AddComponentParameter(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveItem)));
         builder.AddAttribute(28, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(29, "Save changes")));
         builder.CloseComponent();
         builder.CloseElement();
@@ -107,7 +107,7 @@ public class EditColorSettingDialog : ComponentBase
         value.Color = color;
     }
 
-    private void SaveItem()
+    private async Task SaveItem()
     {
         // UniqueValues is cleared and refilled in place, so the caller keeps its own list
         // reference and sees the new contents.
@@ -116,9 +116,8 @@ public class EditColorSettingDialog : ComponentBase
         {
             UniqueValues.Add(item);
         }
-        // The returned task is not awaited, so SaveItem returns before the caller's save work
-        // finishes.
-        Save(UniqueValues);
+        // Awaited, so a failed save reaches the page instead of being lost.
+        await Save(UniqueValues);
     }
 
     private void add()

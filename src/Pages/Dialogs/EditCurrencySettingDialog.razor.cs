@@ -72,20 +72,20 @@ public class EditCurrencySettingDialog : ComponentBase
         builder.AddMarkupContent(19, "\r\n    ");
         builder.OpenComponent<BlazorBootstrap.Button>(20);
         builder.AddComponentParameter(21, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(22, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(SaveCurrency)));
+        builder.AddComponentParameter(22, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveCurrency)));
         builder.AddAttribute(23, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(24, "Save")));
         builder.CloseComponent();
         builder.CloseElement();
     }
 
-    private void SaveCurrency()
+    private async Task SaveCurrency()
     {
         var currency = selectedCurrency;
 
-        // The column key and the chosen culture code go to the caller; Save and Cancel are not
-        // awaited, so Cancel runs without waiting for Save to finish.
-        Save(Column.Key, currency);
-        Cancel();
+        // The column key and the chosen culture code go to the caller; the dialog closes only once
+        // Save has finished, and a failed save stops it there.
+        await Save(Column.Key, currency);
+        await Cancel();
 
     }
 

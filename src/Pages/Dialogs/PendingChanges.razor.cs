@@ -24,13 +24,13 @@ public partial class PendingChanges
     private IList<PendingChangeRow> getPendingChanges()
     => Table.PendingChanges.Select(e => e.Value).ToList();
 
-    public void OnDissmiss()
+    public async Task OnDissmiss()
     {
-        Dismiss();
+        await Dismiss();
     }
 
-    public void OnSave()
+    public async Task OnSave()
     {
-        Save();
+        await Save();
     }
 }

@@ -80,7 +80,7 @@ public class SettingsDialog : ComponentBase
         builder.AddMarkupContent(22, "\r\n        ");
         builder.OpenComponent<BlazorBootstrap.Button>(23);
         builder.AddComponentParameter(24, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(25, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Action(SaveItem)));
+        builder.AddComponentParameter(25, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveItem)));
         builder.AddAttribute(26, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(27, "Save changes")));
         builder.CloseComponent();
         builder.CloseElement();
@@ -115,10 +115,9 @@ public class SettingsDialog : ComponentBase
         base.OnParametersSet();
     }
 
-    private void SaveItem()
+    private async Task SaveItem()
     {
-        // The save task is not awaited, so SaveItem returns before the caller's save work
-        // finishes.
-        Save(Table);
+        // Awaited, so a failed save reaches the page instead of being lost.
+        await Save(Table);
     }
 }
