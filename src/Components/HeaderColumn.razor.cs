@@ -25,7 +25,7 @@ public partial class HeaderColumn: ComponentBase
             _value = value;
             // Raised from the setter, so every assignment, including the binding while typing,
             // notifies the parent.
-            OnChildParameterChanged.InvokeAsync(value.ToString());
+            OnChildParameterChanged.InvokeAsync(value);
         }
     }
 

@@ -2,6 +2,7 @@ using Bunit;
 using Evlalix.Model.Enums;
 using Evlalix.Model.Models;
 using Evlalix.Web.Client.Components;
+using Evlalix.Web.Client.Components.Grid.CellEditables;
 using Xunit;
 
 namespace Evlalix.Web.Client.Tests;
@@ -64,6 +65,7 @@ public class TableViewTests : AppTestContext
         view.FindAll("thead button").Single(b => b.TextContent == "Apply").Click();
 
         Assert.Equal(new[] { "anabel", "Luis" }, Names(view));
+        Assert.NotNull(view.FindAll("thead th")[4].QuerySelector(".bi-funnel-fill"));
         view.FindAll("thead button").Single(b => b.TextContent == "Clear").Click();
         Assert.Equal(3, Names(view).Length);
     }
@@ -97,5 +99,18 @@ public class TableViewTests : AppTestContext
         Assert.Equal("Lima", copies[0].Cells[4].ValueAsString);
         await view.InvokeAsync(view.Instance.DeleteRowsSelected);
         Assert.Equal(new[] { 0, 1, 2, 4 }, table.Rows.Select(r => r.Index));
+    }
+
+    [Fact]
+    public async Task EditorPopoverClosesAtOnceAndATitleMayBecomeNull()
+    {
+        var box = Render<WhileBoxWritableElement>(ps => ps.Add(b => b.IsGearShown, true));
+        await box.InvokeAsync(box.Instance.Close);
+        Assert.Contains("hide", box.Find("div.popover").ClassName);
+
+        string reported = "City";
+        var title = Render<HeaderColumn>(ps => ps.Add(h => h.Value, "City").Add(h => h.OnChildParameterChanged, (string name) => reported = name));
+        title.Render(ps => ps.Add(h => h.Value, (string)null));
+        Assert.Null(reported);
     }
 }

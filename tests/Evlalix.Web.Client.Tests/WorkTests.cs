@@ -108,6 +108,21 @@ public class WorkTests : AppTestContext
     }
 
     [Fact]
+    public void NewValueTypedInAUniqueCellIsOneSuggestion()
+    {
+        table.Columns[1].IdType = (short)ExcelCellType.Unique;
+        var app = OpenTable();
+        IElement input() => Rows(app)[0].Children[2].QuerySelector(".autocomplete input");
+
+        foreach (string text in new[] { "Z", "Ze", "Zed", "Z" })
+        {
+            input().Input(text);
+        }
+
+        Assert.Equal(new[] { "Zed" }, Rows(app)[0].Children[2].QuerySelectorAll(".dropdown-item").Select(a => a.TextContent));
+    }
+
+    [Fact]
     public void EditRowDialogRegistersItsChanges()
     {
         var app = OpenTable();

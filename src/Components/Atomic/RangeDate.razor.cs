@@ -40,9 +40,9 @@ public partial class RangeDate
 
     private bool getFilter(int index)
     {
-        // The panel shows as filtered only when Filters holds an entry keyed by IndexColumn and
-        // has more entries than that index; the index parameter itself is not read.
-        return (this.Filters != null && this.Filters.Count > IndexColumn && this.Filters.ContainsKey(IndexColumn));
+        // The panel shows as filtered when Filters holds an entry keyed by IndexColumn; the index
+        // parameter itself is not read.
+        return (this.Filters != null && this.Filters.ContainsKey(IndexColumn));
     }
 
     public delegate void RangeSelectedHandler(RangeDateInfo rangeDate);

@@ -25,6 +25,11 @@ namespace Evlalix.Web.Client.Components.Cells
         /// </summary>
         public IDictionary<int, string> values;
 
+        /// <summary>
+        /// Key of the entry that holds the text typed so far, once it matched no entry.
+        /// </summary>
+        int? typedKey;
+
         /// <inheritdoc/> 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
@@ -58,13 +63,14 @@ namespace Evlalix.Web.Client.Components.Cells
                 }).ToDictionary(item => item.Index, item => item.Value);
             }
             // Case-insensitive substring match; non-empty text with no match is taken as the cell
-            // value and stored as a new entry.
+            // value and stored as the one new entry, which follows the text as it is typed.
             if (request.Filter.Value != null && request.Filter.Value.Length > 0 && values.Count(e => e.Value.ToLower().IndexOf(request.Filter.Value.ToLower()) >= 0) == 0)
             {
                 DataCell.ValueAsString = request.Filter.Value;
-                // The key is the current count, which stays unique because entries are only ever
-                // appended.
-                values.Add(values.Count(), request.Filter.Value);
+                // The key is the count when the entry is first added, which stays unique because
+                // entries are only ever appended.
+                typedKey ??= values.Count();
+                values[typedKey.Value] = request.Filter.Value;
             }
             return await Task.FromResult(request.ApplyTo(values));
         }

@@ -118,14 +118,15 @@ public class CellContentEditable:ComponentBase
     protected override void OnInitialized()
     {
         base.OnInitialized();
-        // Checks the type once, when the component is created. If the check throws, _typeIsWrong
-        // keeps its default of false and the typed editor is shown.
+        // Checks the type once, when the component is created. If the check throws, the value
+        // counts as wrong and the text editor is shown.
         try 
         { 
             _typeIsWrong = !ModelUtil.CheckTypes(Type, Value.ValueAsString, Value.Culture);
         }
         catch (Exception excep) 
         {
+            _typeIsWrong = true;
             Console.WriteLine("Error at Casting");
         }
  

@@ -13,11 +13,12 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
     {
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
-            // No Type is passed, so the frame reads Unspecified and shows no error caption.
+            // Type is passed, so the frame's caption names the cell type.
             __builder.OpenComponent<CellContainer<string>>(0);
             __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object) this, this.ValueChanged)));
             __builder.AddComponentParameter(2, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Value));
             __builder.AddComponentParameter(3, "IsValid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.IsValid));
+            __builder.AddComponentParameter(17, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Evlalix.Model.Enums.ExcelCellType>(this.Type));
             __builder.AddComponentParameter(4, "Control", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Culture));
             __builder.AddAttribute(5, "ChildContent", (RenderFragment) (__builder2 =>
             {

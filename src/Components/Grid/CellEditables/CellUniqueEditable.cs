@@ -26,6 +26,11 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
         /// </summary>
         IList<Unique> values;
 
+        /// <summary>
+        /// The suggestion that holds the text typed so far, once it matched no suggestion.
+        /// </summary>
+        Unique typed;
+
         /// <inheritdoc/> 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
@@ -35,6 +40,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, this.ValueChanged));
             __builder.AddComponentParameter(2, "Value", this.Value);
             __builder.AddComponentParameter(3, "IsValid", this.IsValid);
+            __builder.AddComponentParameter(14, "Type", this.Type);
             __builder.AddComponentParameter(4, "Control", this.Culture);
             __builder.AddAttribute(5, "ChildContent", (RenderFragment)(__builder2 =>
             {
@@ -67,14 +73,19 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             }
 
             // Matching is a case-insensitive substring test. Text that matches no suggestion
-            // becomes the cell value and is appended as a new suggestion, so typing "abc" twice
-            // adds it only once.
+            // becomes the cell value and the one new suggestion, which follows the text as it is
+            // typed, so typing "abc" adds "abc" and not "a" and "ab" too.
             if (request.Filter.Value != null && request.Filter.Value.Length > 0 && values.Count(e => e.UniqueValue.ToLower().IndexOf(request.Filter.Value.ToLower()) >= 0) == 0)
             {
                 Value = request.Filter.Value;
-                // New ids continue from the current count, so with three suggestions (ids 0 to 2)
-                // the new one gets id 3.
-                values.Add(new Unique { Id = values.Count(), UniqueValue = request.Filter.Value });
+                if (typed == null)
+                {
+                    // New ids continue from the current count, so with three suggestions (ids 0 to
+                    // 2) the new one gets id 3.
+                    typed = new Unique { Id = values.Count() };
+                    values.Add(typed);
+                }
+                typed.UniqueValue = request.Filter.Value;
             }
 
             return await Task.FromResult(request.ApplyTo(values));

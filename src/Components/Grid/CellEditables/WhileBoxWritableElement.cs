@@ -43,14 +43,15 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
         }
 
         /// <summary>
-        /// Hides the popover locally; the parent is not notified, so a later parameter set may show
-        /// it again.
+        /// Hides the popover locally and renders it again; the parent is not notified, so a later
+        /// parameter set may show it again.
         /// </summary>
         public void Close()
         {
             if (IsGearShown == true)
             {
                 IsGearShown = false;
+                StateHasChanged();
             }
             return;
         }
