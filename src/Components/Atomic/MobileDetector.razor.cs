@@ -52,8 +52,10 @@ public class MobileDetector: ComponentBase, IDisposable
     public void Dispose()
     {
         _dotNetRef?.Dispose();
-        // The JS dispose call is started without being awaited, because Dispose is synchronous.
+        // The JS dispose call is started without being awaited, because Dispose is synchronous;
+        // the reference to the JS object is released after it.
         _resizeObserver?.InvokeVoidAsync("dispose").AsTask().ConfigureAwait(false);
+        _resizeObserver?.DisposeAsync();
     }
 
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)

@@ -12,7 +12,7 @@ using BlazorBootstrap;
 namespace Evlalix.Web.Client.Layout.PrivateSite.Components
 {
 
-    public class TopMenu : ComponentBase
+    public class TopMenu : ComponentBase, IDisposable
     {
 
 
@@ -120,6 +120,14 @@ namespace Evlalix.Web.Client.Layout.PrivateSite.Components
             Console.WriteLine("Version:" + version);
 
             session.OnMobileModeChanged += HandleMobileChanged;
+        }
+
+        /// <summary>
+        /// The session outlives this menu, so its handlers are taken off when the menu goes.
+        /// </summary>
+        public void Dispose() {
+            session.OnUserAuthenticated -= HandleUserAuthenticated;
+            session.OnMobileModeChanged -= HandleMobileChanged;
         }
 
         private void HandleMobileChanged(bool value) {
