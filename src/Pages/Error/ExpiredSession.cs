@@ -1,7 +1,6 @@
 using Evlalix.Interfaces;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using Evlalix.Web.Client.Components.Bases;
 using Evlalix.Web.Client.Components.Error.Session;
 
 namespace Evlalix.Web.Client.Pages.Error
