@@ -104,7 +104,7 @@ public class TableViewTests : AppTestContext
     [Fact]
     public async Task EditorPopoverClosesAtOnceAndATitleMayBecomeNull()
     {
-        var box = Render<WhileBoxWritableElement>(ps => ps.Add(b => b.IsGearShown, true));
+        var box = Render<WhiteBoxWritableElement>(ps => ps.Add(b => b.IsGearShown, true));
         await box.InvokeAsync(box.Instance.Close);
         Assert.Contains("hide", box.Find("div.popover").ClassName);
 

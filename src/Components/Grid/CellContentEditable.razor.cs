@@ -18,7 +18,7 @@ public class CellContentEditable:ComponentBase
     [Parameter] public RenderFragment? ChildContent { get; set; }
     private bool _typeIsWrong;
 
-    private WhileBoxWritableElement WhileBox;
+    private WhiteBoxWritableElement WhiteBox;
 
     /// <summary>
     /// Renders the box with the editor that matches the cell type, followed by the child content.
@@ -32,12 +32,12 @@ public class CellContentEditable:ComponentBase
         // content shows.
         if (Type != ExcelCellType.Boolean)
         {
-            builder.OpenComponent<WhileBoxWritableElement>(3);
+            builder.OpenComponent<WhiteBoxWritableElement>(3);
             builder.AddComponentParameter(4, "IsGearShown", CellIsVisible);
             builder.AddAttribute(5, "ChildContent", (RenderFragment)RenderEditor);
             // Keeps a reference to the rendered box. Sequence numbers 67 and later stay above
             // every number used inside the editor fragment.
-            builder.AddComponentReferenceCapture(67, element => WhileBox = (WhileBoxWritableElement)element);
+            builder.AddComponentReferenceCapture(67, element => WhiteBox = (WhiteBoxWritableElement)element);
             builder.CloseComponent();
         }
         builder.CloseElement();

@@ -6,7 +6,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
     /// <summary>
     /// Pencil trigger plus a popover whose visibility follows IsGearShown.
     /// </summary>
-    public class WhileBoxWritableElement : ComponentBase
+    public class WhiteBoxWritableElement : ComponentBase
     {
         /// <inheritdoc/> 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
