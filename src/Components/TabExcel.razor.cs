@@ -11,7 +11,7 @@ namespace Evlalix.Web.Client.Components;
 public partial class TabExcel: ComponentBase
 {
     [Inject]
-    private ISessionSingletonService userServices { get; set; }
+    private ISessionSingletonService session { get; set; }
 
     [Inject]
     IDialogService DialogService { get; set; }
@@ -65,7 +65,7 @@ public partial class TabExcel: ComponentBase
         for (int i = 0; i < sheetsToSave.Count; i++)
         {
             var table = sheetsToSave[i];
-            if (userServices.User.TablesManager.ContainsKey(table))
+            if (session.User.TablesManager.ContainsKey(table))
             {
                 ShowMessage(ToastType.Warning, $"It was not possible to save it because the table '{table.Name}' already exists.");
             }
@@ -90,8 +90,8 @@ public partial class TabExcel: ComponentBase
     {
         // The table is registered with the user's manager only once the save has stored it, so a
         // failed save can be tried again.
-        await excelService.SaveAsync(userServices.User, table);
-        userServices.User.TablesManager.Add(table);
+        await excelService.SaveAsync(session.User, table);
+        session.User.TablesManager.Add(table);
         // Unique values are recalculated after saving, so auto-complete editors offer the stored
         // data.
         table.CalcularUniqueValues();

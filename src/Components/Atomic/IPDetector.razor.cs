@@ -26,11 +26,9 @@ public class IPDetector: ComponentBase
     /// <inheritdoc />
     protected override async Task OnInitializedAsync()
     {
-        ClientInfo result = await JS.InvokeAsync<ClientInfo>(
+        clientInfo = await JS.InvokeAsync<ClientInfo>(
             "getClientIpAndDeviceInfo"
         );
-       
-        clientInfo = result;
         session.User.Agent.IPAddress = clientInfo.IpAddress;
         session.User.Agent.UserAgent = clientInfo.UserAgent;
         session.User.Agent.Platform = clientInfo.Platform;

@@ -36,11 +36,11 @@ namespace Evlalix.Web.Client.Pages.Design
         /// </summary>
         protected async void newTable()
         {
-            var ne = TableExcel.NewTable("New Table", session.User.Name);
+            var table = TableExcel.NewTable("New Table", session.User.Name);
             // The table is added to the session before SaveAsync, so it shows up in the grid even
             // if saving fails.
-            session.User.TablesManager.Add(ne);
-            await excelService.SaveAsync(session.User, ne);
+            session.User.TablesManager.Add(table);
+            await excelService.SaveAsync(session.User, table);
             StateHasChanged();
             // The grid pulls its rows through getTables, so StateHasChanged alone does not show
             // the new table; RefreshDataAsync is what asks the grid for the list again.

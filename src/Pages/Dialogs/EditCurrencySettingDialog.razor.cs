@@ -80,11 +80,9 @@ public class EditCurrencySettingDialog : ComponentBase
 
     private async Task SaveCurrency()
     {
-        var currency = selectedCurrency;
-
         // The column key and the chosen culture code go to the caller; the dialog closes only once
         // Save has finished, and a failed save stops it there.
-        await Save(Column.Key, currency);
+        await Save(Column.Key, selectedCurrency);
         await Cancel();
 
     }

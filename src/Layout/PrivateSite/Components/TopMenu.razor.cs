@@ -145,7 +145,7 @@ namespace Evlalix.Web.Client.Layout.PrivateSite.Components
         private string picture() {
             String pic = session.User.Picture;
             if (pic == null || pic.Length ==  0) {
-                return $"assets/user.png";
+                return "assets/user.png";
             }
             return pic;
         }
