@@ -19,9 +19,7 @@ namespace Evlalix.Web.Client.Components.Cells
             __builder.OpenComponent(2, typeof(DateInput<DateTime>));
             __builder.AddComponentParameter(3, "type", "string");
             __builder.AddComponentParameter(4, "Label", this.Name);
-            // The cast means ValueAsDate must hold a value when rendered; a nullable date with no
-            // value throws here.
-            __builder.AddComponentParameter(5, "Value", (System.DateTime)this.DataCell.ValueAsDate);
+            __builder.AddComponentParameter(5, "Value", this.DataCell.ValueAsDate);
             __builder.AddComponentParameter(6, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<DateTime>(this, (DateTime __value) => this.DataCell.ValueAsDate = __value));
             __builder.AddComponentParameter(7, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<System.DateTime>>)(() => this.DataCell.ValueAsDate));
             __builder.CloseComponent();

@@ -33,7 +33,7 @@ namespace Evlalix.Web.Client.Components.Cells
             // rather than the raw focus event.
             __builder.AddComponentParameter(7, "onblur", EventCallback.Factory.Create<FocusEventArgs>(this, OnInputBlur));
             __builder.AddComponentParameter(8, "rows", "6");
-            __builder.AddComponentParameter(9, "Value", (string)this.DataCell.ValueAsString);
+            __builder.AddComponentParameter(9, "Value", this.DataCell.ValueAsString);
             __builder.AddComponentParameter(10, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, (string __value) => this.DataCell.ValueAsString = __value));
             __builder.AddComponentParameter(11, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<string>>)(() => this.DataCell.ValueAsString));
             __builder.CloseComponent();

@@ -21,7 +21,7 @@ namespace Evlalix.Web.Client.Components.Cells
             __builder.AddComponentParameter(3, "Label", Name);
             // DataCell must be set before the first render, as it is read here without a null
             // check.
-            __builder.AddComponentParameter(4, "Value", (long)this.DataCell.ValueToInt64);
+            __builder.AddComponentParameter(4, "Value", this.DataCell.ValueToInt64);
             __builder.AddComponentParameter(5, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>(this, (long __value) => this.DataCell.ValueToInt64 = __value));
             __builder.AddComponentParameter(6, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<long>>)(() => this.DataCell.ValueToInt64));
             __builder.CloseComponent();

@@ -76,7 +76,7 @@ public class EditCopySetValues : ComponentBase
                     __builder.AddComponentParameter(20, "Item", item);
                     // Suggestions for the editor are the distinct values already present in this
                     // column.
-                    __builder.AddComponentParameter(21, "UniqueValues", (IList<string>)Table.GetUniqueValues(item.Name).Select(e => e.Value).ToList());
+                    __builder.AddComponentParameter(21, "UniqueValues", Table.GetUniqueValues(item.Name).Select(e => e.Value).ToList());
                     __builder.AddComponentParameter(22, "Culture", Table.DefaultCulture);
                     __builder.CloseComponent();
                     __builder.CloseElement();

@@ -41,7 +41,7 @@ namespace Evlalix.Web.Client.Layout.PrivateSite
             builder.OpenComponent<Evlalix.Web.Client.Components.Atomic.MobileDetector>(13);
             // The callback is created with this layout as its receiver. Each mobile-state change
             // therefore re-renders the layout after it is forwarded to the session.
-            builder.AddComponentParameter(14, "OnMobileChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<bool>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, new System.Action<bool>(HandleMobileChanged))));
+            builder.AddComponentParameter(14, "OnMobileChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, new System.Action<bool>(HandleMobileChanged)));
             builder.CloseComponent();
             builder.AddMarkupContent(15, "\r\n    ");
             builder.OpenComponent<Evlalix.Web.Client.Components.Atomic.IPDetector>(16);
@@ -71,13 +71,13 @@ namespace Evlalix.Web.Client.Layout.PrivateSite
             builder.AddAttribute(29, "ChildContent", (RenderFragment)((__builder2) =>
             {
                 __builder2.OpenComponent<BlazorBootstrap.Preload>(30);
-                __builder2.AddComponentParameter(31, "LoadingText", (object)"Loading...");
+                __builder2.AddComponentParameter(31, "LoadingText", "Loading...");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(32, "\r\n\r\n                ");
                 __builder2.OpenComponent<BlazorBootstrap.Toasts>(33);
-                __builder2.AddComponentParameter(34, "class", (object)"p-3");
-                __builder2.AddComponentParameter(35, "AutoHide", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                __builder2.AddComponentParameter(36, "Placement", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BlazorBootstrap.ToastsPlacement>(BlazorBootstrap.ToastsPlacement.TopRight));
+                __builder2.AddComponentParameter(34, "class", "p-3");
+                __builder2.AddComponentParameter(35, "AutoHide", true);
+                __builder2.AddComponentParameter(36, "Placement", BlazorBootstrap.ToastsPlacement.TopRight);
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(37, "\r\n\r\n                ");
                 // Body comes after Preload and Toasts, so those two are rendered once per layout

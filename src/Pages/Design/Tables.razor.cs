@@ -180,9 +180,7 @@ namespace Evlalix.Web.Client.Pages.Design
             builder.AddComponentParameter(46, "PropertyName", "DateCreation");
             builder.AddComponentParameter(47, "SortString", "DateCreation");
             builder.AddComponentParameter(48, "SortKeySelector", sortByDateCreation);
-            // Boxed to object so AddContent uses its object overload, which renders the value's
-            // ToString().
-            builder.AddAttribute(49, "ChildContent", (RenderFragment<ItemTableExcel>)(context => cell => cell.AddContent(50, (object)context.DateCreation)));
+            builder.AddAttribute(49, "ChildContent", (RenderFragment<ItemTableExcel>)(context => cell => cell.AddContent(50, context.DateCreation)));
             builder.CloseComponent();
             builder.AddMarkupContent(51, "\r\n        ");
 
@@ -192,7 +190,7 @@ namespace Evlalix.Web.Client.Pages.Design
             builder.AddComponentParameter(54, "PropertyName", "ColumnsCount");
             builder.AddComponentParameter(55, "SortString", "ColumnsCount");
             builder.AddComponentParameter(56, "SortKeySelector", sortByColumnsCount);
-            builder.AddAttribute(57, "ChildContent", (RenderFragment<ItemTableExcel>)(context => cell => cell.AddContent(58, (object)context.ColumnsCount)));
+            builder.AddAttribute(57, "ChildContent", (RenderFragment<ItemTableExcel>)(context => cell => cell.AddContent(58, context.ColumnsCount)));
             builder.CloseComponent();
             builder.AddMarkupContent(59, "\r\n        ");
 
@@ -202,7 +200,7 @@ namespace Evlalix.Web.Client.Pages.Design
             builder.AddComponentParameter(62, "PropertyName", "RowsCount");
             builder.AddComponentParameter(63, "SortString", "RowsCount");
             builder.AddComponentParameter(64, "SortKeySelector", sortByRowsCount);
-            builder.AddAttribute(65, "ChildContent", (RenderFragment<ItemTableExcel>)(context => cell => cell.AddContent(66, (object)context.RowsCount)));
+            builder.AddAttribute(65, "ChildContent", (RenderFragment<ItemTableExcel>)(context => cell => cell.AddContent(66, context.RowsCount)));
             builder.CloseComponent();
         }
     }

@@ -47,9 +47,9 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             __builder.OpenComponent<Button>(19);
             // The cell gets its value only through this Apply click, not on every keystroke inside
             // the child editor.
-            __builder.AddComponentParameter(20, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<MouseEventArgs>((object) this, new Func<Task>(this.HandleInputChange)));
-            __builder.AddComponentParameter(21, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<ButtonColor>(ButtonColor.Primary));
-            __builder.AddComponentParameter(22, "Size", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Size>(Size.Small));
+            __builder.AddComponentParameter(20, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(this.HandleInputChange)));
+            __builder.AddComponentParameter(21, "Color", ButtonColor.Primary);
+            __builder.AddComponentParameter(22, "Size", Size.Small);
             __builder.AddAttribute(23, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.AddContent(24, "Apply");

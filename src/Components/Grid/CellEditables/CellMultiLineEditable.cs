@@ -14,11 +14,11 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
         {
             // Type is passed, so the frame's caption names the cell type.
             __builder.OpenComponent<CellContainer<string>>(0);
-            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object) this, this.ValueChanged)));
-            __builder.AddComponentParameter(2, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Value));
-            __builder.AddComponentParameter(3, "IsValid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.IsValid));
-            __builder.AddComponentParameter(14, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Evlalix.Model.Enums.ExcelCellType>(this.Type));
-            __builder.AddComponentParameter(4, "Control", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Culture));
+            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, this.ValueChanged));
+            __builder.AddComponentParameter(2, "Value", this.Value);
+            __builder.AddComponentParameter(3, "IsValid", this.IsValid);
+            __builder.AddComponentParameter(14, "Type", this.Type);
+            __builder.AddComponentParameter(4, "Control", this.Culture);
             __builder.AddAttribute(5, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.OpenComponent<InputTextArea>(6);
@@ -26,10 +26,10 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
                 __builder2.AddComponentParameter(8, "T", "string");
                 __builder2.AddComponentParameter(9, "rows", "6");
                 __builder2.AddComponentParameter(10, "style", "width:500px");
-                __builder2.AddComponentParameter(11, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Value));
+                __builder2.AddComponentParameter(11, "Value", Value);
                 // Edits are stored locally in Value and reach the parent only through Apply.
-                __builder2.AddComponentParameter(12, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>((object) this, __value => Value = __value, Value))));
-                __builder2.AddComponentParameter(13, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<string>>>(() => Value));
+                __builder2.AddComponentParameter(12, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, __value => Value = __value, Value)));
+                __builder2.AddComponentParameter(13, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<string>>)(() => Value));
                 __builder2.CloseComponent();
             }));
             __builder.CloseComponent();

@@ -15,11 +15,11 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
         {
             // Type is passed, so the frame's caption names the cell type.
             __builder.OpenComponent<CellContainer<long>>(0);
-            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<long>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>((object) this, this.ValueChanged)));
-            __builder.AddComponentParameter(2, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long>(this.Value));
-            __builder.AddComponentParameter(3, "IsValid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.IsValid));
-            __builder.AddComponentParameter(11, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Evlalix.Model.Enums.ExcelCellType>(this.Type));
-            __builder.AddComponentParameter(4, "Control", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Culture));
+            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>(this, this.ValueChanged));
+            __builder.AddComponentParameter(2, "Value", this.Value);
+            __builder.AddComponentParameter(3, "IsValid", this.IsValid);
+            __builder.AddComponentParameter(11, "Type", this.Type);
+            __builder.AddComponentParameter(4, "Control", this.Culture);
             __builder.AddAttribute(5, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.OpenComponent<NumberInput<long>>(6);
@@ -27,7 +27,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
                 __builder2.AddComponentParameter(8, "Value", this.Value);
                 // Typed numbers update Value here and are sent to the parent only when Apply is
                 // pressed.
-                __builder2.AddComponentParameter(9, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<long>((object) this, __value => this.Value = __value, this.Value)));
+                __builder2.AddComponentParameter(9, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<long>(this, __value => this.Value = __value, this.Value)));
                 __builder2.AddComponentParameter(10, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<long>>) (() => this.Value));
                 __builder2.CloseComponent();
             }));

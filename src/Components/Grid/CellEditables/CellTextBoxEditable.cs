@@ -14,12 +14,12 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<CellContainer<string>>(0);
-            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object) this, this.ValueChanged)));
-            __builder.AddComponentParameter(2, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Value));
+            __builder.AddComponentParameter(1, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, this.ValueChanged));
+            __builder.AddComponentParameter(2, "Value", this.Value);
             // Type is passed, so the frame can show the "X was expected" error caption.
-            __builder.AddComponentParameter(3, "Type", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Evlalix.Model.Enums.ExcelCellType>(this.Type));
-            __builder.AddComponentParameter(4, "IsValid", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.IsValid));
-            __builder.AddComponentParameter(5, "Control", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Culture));
+            __builder.AddComponentParameter(3, "Type", this.Type);
+            __builder.AddComponentParameter(4, "IsValid", this.IsValid);
+            __builder.AddComponentParameter(5, "Control", this.Culture);
             __builder.AddAttribute(6, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.OpenComponent<InputText>(7);
@@ -30,9 +30,9 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
                 __builder2.AddComponentParameter(12, "class", "form-control");
                 __builder2.AddComponentParameter(13, "style", "width: 400px; min-width: 100px; max-width: 300px;");
                 __builder2.AddComponentParameter(14, "aria-describedby", "textHelpBlock");
-                __builder2.AddComponentParameter(15, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Value));
-                __builder2.AddComponentParameter(16, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>((object) this, __value => Value = __value, Value))));
-                __builder2.AddComponentParameter(17, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<System.Func<string>>>(() => Value));
+                __builder2.AddComponentParameter(15, "Value", Value);
+                __builder2.AddComponentParameter(16, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, __value => Value = __value, Value)));
+                __builder2.AddComponentParameter(17, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<string>>)(() => Value));
                 __builder2.CloseComponent();
                 // The hint appears only for a DateTime cell whose current value failed validation.
                 if (!IsValid && Type == ExcelCellType.DateTime)
