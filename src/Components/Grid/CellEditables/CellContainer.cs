@@ -68,7 +68,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
 
         [Parameter] public bool IsValid { get; set; }
 
-        [Parameter] public string Control { get; set; }
+        [Parameter] public string Culture { get; set; }
 
         /// <summary>
         /// Sends the Value parameter as the parent last supplied it, not anything the child input

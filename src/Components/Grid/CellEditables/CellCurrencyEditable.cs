@@ -20,8 +20,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             __builder.AddComponentParameter(2, "Value", this.Value);
             __builder.AddComponentParameter(3, "Type", this.Type);
             __builder.AddComponentParameter(4, "IsValid", this.IsValid);
-            // The culture name is passed on under the parameter name Control.
-            __builder.AddComponentParameter(5, "Control", this.Culture);
+            __builder.AddComponentParameter(5, "Culture", this.Culture);
             __builder.AddAttribute(6, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.OpenComponent<InputText>(7);

@@ -18,7 +18,7 @@ public class CellDateTimeEditable : CellEditableBase<DateTime>
         __builder.AddComponentParameter(2, "Value", this.Value);
         __builder.AddComponentParameter(3, "Type", this.Type);
         __builder.AddComponentParameter(4, "IsValid", this.IsValid);
-        __builder.AddComponentParameter(5, "Control", this.Culture);
+        __builder.AddComponentParameter(5, "Culture", this.Culture);
         __builder.AddAttribute(6, "ChildContent", (RenderFragment) (__builder2 =>
         {
             __builder2.OpenComponent<DateInput<DateTime>>(7);

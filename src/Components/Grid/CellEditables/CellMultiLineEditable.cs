@@ -18,7 +18,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             __builder.AddComponentParameter(2, "Value", this.Value);
             __builder.AddComponentParameter(3, "IsValid", this.IsValid);
             __builder.AddComponentParameter(14, "Type", this.Type);
-            __builder.AddComponentParameter(4, "Control", this.Culture);
+            __builder.AddComponentParameter(4, "Culture", this.Culture);
             __builder.AddAttribute(5, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.OpenComponent<InputTextArea>(6);

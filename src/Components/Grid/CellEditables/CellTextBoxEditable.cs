@@ -19,7 +19,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             // Type is passed, so the frame can show the "X was expected" error caption.
             __builder.AddComponentParameter(3, "Type", this.Type);
             __builder.AddComponentParameter(4, "IsValid", this.IsValid);
-            __builder.AddComponentParameter(5, "Control", this.Culture);
+            __builder.AddComponentParameter(5, "Culture", this.Culture);
             __builder.AddAttribute(6, "ChildContent", (RenderFragment) (__builder2 =>
             {
                 __builder2.OpenComponent<InputText>(7);
