@@ -35,7 +35,7 @@ public partial class TabExcel: ComponentBase
 
     private ConfirmDialog dialog;
 
-    private void HandleCountryFilter(ChangeEventArgs args)
+    private void HandleNameFilter(ChangeEventArgs args)
     {
         if (args.Value is string nameFilter)
         {

@@ -29,8 +29,8 @@ namespace Evlalix.Web.Client.Layout.PrivateSite.Components
         [Inject]
         private ISessionSingletonService session { get; set; }
 
-        private Collapse collapse1;
-        private Collapse collapse2;
+        private Collapse designCollapse;
+        private Collapse workAreaCollapse;
 
         private string currentUrl;
 
@@ -43,10 +43,10 @@ namespace Evlalix.Web.Client.Layout.PrivateSite.Components
             builder.OpenElement(3, "ul");
             builder.AddAttribute(4, "class", "nav flex-column");
 
-            // The toggle lambdas read collapse1 and collapse2 at click time, because the fields
-            // are only filled by reference capture after the Collapse components exist.
-            renderSection(builder, 5, "bi bi-gear", "Design", () => collapse1.ToggleAsync(), designLinks, value => collapse1 = value);
-            renderSection(builder, 6, "bi bi-person-workspace", "Work Area", () => collapse2.ToggleAsync(), workAreaLinks, value => collapse2 = value);
+            // The toggle lambdas read designCollapse and workAreaCollapse at click time, because the
+            // fields are only filled by reference capture after the Collapse components exist.
+            renderSection(builder, 5, "bi bi-gear", "Design", () => designCollapse.ToggleAsync(), designLinks, value => designCollapse = value);
+            renderSection(builder, 6, "bi bi-person-workspace", "Work Area", () => workAreaCollapse.ToggleAsync(), workAreaLinks, value => workAreaCollapse = value);
 
             builder.OpenElement(7, "li");
             builder.AddAttribute(8, "class", "nav-item");
