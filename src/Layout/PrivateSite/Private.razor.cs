@@ -41,7 +41,7 @@ namespace Evlalix.Web.Client.Layout.PrivateSite
             builder.OpenComponent<Evlalix.Web.Client.Components.Atomic.MobileDetector>(13);
             // The callback is created with this layout as its receiver. Each mobile-state change
             // therefore re-renders the layout after it is forwarded to the session.
-            builder.AddComponentParameter(14, "OnMobileChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, new System.Action<bool>(HandleMobileChanged)));
+            builder.AddComponentParameter(14, "OnMobileChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, HandleMobileChanged));
             builder.CloseComponent();
             builder.AddMarkupContent(15, "\r\n    ");
             builder.OpenComponent<Evlalix.Web.Client.Components.Atomic.IPDetector>(16);

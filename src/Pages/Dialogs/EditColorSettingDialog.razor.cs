@@ -79,7 +79,7 @@ public class EditColorSettingDialog : ComponentBase
         builder.AddMarkupContent(24, "\r\n    ");
         builder.OpenComponent<BlazorBootstrap.Button>(25);
         builder.AddComponentParameter(26, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveItem)));
+        builder.AddComponentParameter(27, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SaveItem));
         builder.AddAttribute(28, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(29, "Save changes")));
         builder.CloseComponent();
         builder.CloseElement();

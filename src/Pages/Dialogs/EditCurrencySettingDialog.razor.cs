@@ -72,7 +72,7 @@ public class EditCurrencySettingDialog : ComponentBase
         builder.AddMarkupContent(19, "\r\n    ");
         builder.OpenComponent<BlazorBootstrap.Button>(20);
         builder.AddComponentParameter(21, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(22, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveCurrency)));
+        builder.AddComponentParameter(22, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SaveCurrency));
         builder.AddAttribute(23, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(24, "Save")));
         builder.CloseComponent();
         builder.CloseElement();

@@ -63,7 +63,7 @@ public class EditDialog : ComponentBase
         builder.AddMarkupContent(12, "\r\n    ");
         builder.OpenComponent<Button>(13);
         builder.AddComponentParameter(14, "Color", ButtonColor.Primary);
-        builder.AddComponentParameter(15, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveItem)));
+        builder.AddComponentParameter(15, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SaveItem));
         builder.AddAttribute(16, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(17, "Save changes")));
         builder.CloseComponent();
         builder.CloseElement();

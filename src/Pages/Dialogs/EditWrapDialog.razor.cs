@@ -51,7 +51,7 @@ public class EditWrapDialog : ComponentBase
         builder.AddMarkupContent(11, "\r\n    ");
         builder.OpenComponent<BlazorBootstrap.Button>(12);
         builder.AddComponentParameter(13, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(Save)));
+        builder.AddComponentParameter(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Save));
         builder.AddAttribute(15, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(16, "Save changes")));
         builder.CloseComponent();
         builder.CloseElement();

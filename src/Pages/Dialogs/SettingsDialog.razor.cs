@@ -80,7 +80,7 @@ public class SettingsDialog : ComponentBase
         builder.AddMarkupContent(22, "\r\n        ");
         builder.OpenComponent<BlazorBootstrap.Button>(23);
         builder.AddComponentParameter(24, "Color", BlazorBootstrap.ButtonColor.Primary);
-        builder.AddComponentParameter(25, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SaveItem)));
+        builder.AddComponentParameter(25, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, SaveItem));
         builder.AddAttribute(26, "ChildContent", (RenderFragment)(childBuilder => childBuilder.AddContent(27, "Save changes")));
         builder.CloseComponent();
         builder.CloseElement();

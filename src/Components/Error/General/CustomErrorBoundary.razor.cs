@@ -69,7 +69,7 @@ public class CustomErrorBoundary : ErrorBoundaryBase
                 __builder.AddMarkupContent(12, "<ul><li>Reload the page to see if the issue is resolved.</li>\r\n                <li>If the issue persists, please contact our support team for further assistance.</li></ul>\r\n            ");
                 __builder.OpenElement(13, "button");
                 __builder.AddAttribute(14, "class", "btn btn-danger");
-                __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new Action(HandleRecover)));
+                __builder.AddAttribute<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, HandleRecover));
                 __builder.AddContent(16, "Try Again");
                 __builder.CloseElement();
                 __builder.AddMarkupContent(17, "\r\n            ");

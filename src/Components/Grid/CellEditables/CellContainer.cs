@@ -47,7 +47,7 @@ namespace Evlalix.Web.Client.Components.Grid.CellEditables
             __builder.OpenComponent<Button>(19);
             // The cell gets its value only through this Apply click, not on every keystroke inside
             // the child editor.
-            __builder.AddComponentParameter(20, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(this.HandleInputChange)));
+            __builder.AddComponentParameter(20, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<MouseEventArgs>(this, this.HandleInputChange));
             __builder.AddComponentParameter(21, "Color", ButtonColor.Primary);
             __builder.AddComponentParameter(22, "Size", Size.Small);
             __builder.AddAttribute(23, "ChildContent", (RenderFragment) (__builder2 =>

@@ -25,7 +25,7 @@ public class CellDateTimeEditable : CellEditableBase<DateTime>
             __builder2.AddComponentParameter(8, "T", "DateTime");
             // Each input event also raises ValueChanged with Value as it was before this change,
             // so the parent can get updates ahead of Apply.
-            __builder2.AddComponentParameter(9, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<ChangeEventArgs>(this, new Func<Task>(this.HandleInputChange)));
+            __builder2.AddComponentParameter(9, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<ChangeEventArgs>(this, this.HandleInputChange));
             __builder2.AddComponentParameter(10, "Value", Value);
             // This assignment is what moves the picked date into Value; Apply later sends that
             // stored value.
